@@ -46,7 +46,7 @@ namespace SolsaVan
                 // Only a version of the form 1.0.x with x below 3009 sets exit code 1; for example
                 // "1.0.2990" gives 1 and "1.0.3009" gives 0. The string needs at least three
                 // dot-separated numeric parts.
-                if (Convert.ToInt16(oldVersion[0]) == 1 && Convert.ToInt16(oldVersion[1]) == 0 && Convert.ToInt16(oldVersion[2]) < 3009)
+                if (Convert.ToInt16(oldVersion[0]) == 1 && Convert.ToInt16(oldVersion[1]) == 0 && Convert.ToInt32(oldVersion[2]) < 3009)
                 {
                     retVal = 1;
                 }
