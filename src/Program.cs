@@ -17,7 +17,7 @@ namespace SolsaVan
             object regValue = null;
 
             string keyType = @"HKEY_LOCAL_MACHINE";
-            string keyPath = @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\" + GUID + "";
+            string keyPath = @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\" + GUID;
             string keyName = keyType + @"\" + keyPath;
 
             // The Wow6432Node path is read first, and the native path is tried only when it yields
@@ -30,7 +30,7 @@ namespace SolsaVan
             if (regValue == null)
             {
                 keyType = @"HKEY_LOCAL_MACHINE";
-                keyPath = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\" + GUID + "";
+                keyPath = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\" + GUID;
                 keyName = keyType + @"\" + keyPath;
                 regValue = Registry.GetValue(keyName, "DisplayVersion", null);
                 if (regValue != null)
