@@ -41,8 +41,7 @@ namespace SolsaVan
 
             if (version != string.Empty)
             {
-                string[] oldVersion = { "" };
-                oldVersion = version.Split('.');
+                string[] oldVersion = version.Split('.');
                 // Only a version of the form 1.0.x with x below 3009 sets exit code 1; for example
                 // "1.0.2990" gives 1 and "1.0.3009" gives 0. The string needs at least three
                 // dot-separated numeric parts.
